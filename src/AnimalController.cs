@@ -81,7 +81,7 @@ void Start(){
 			
 			// Every lookup reads AnimalLoaded, which nothing in this class advances, so its index
 			// must lie within Animals, Arrows, cameraTarget and targets.
-			Animals [PlayerPrefs.GetInt ("AnimalLoaded")].GetComponent<AnimalAnimationController> ().enabled = true;
+			Animals [PlayerPrefs.GetInt ("AnimalLoaded")].GetComponent<waypoint> ().enabled = true;
 			
 			Animals [PlayerPrefs.GetInt ("AnimalLoaded")].GetComponent<Rigidbody> ().isKinematic = false;
 			
@@ -125,7 +125,7 @@ void Start(){
 			print (count);
 							
 				
-			Animals [PlayerPrefs.GetInt ("AnimalLoaded")].GetComponent<AnimalAnimationController> ().enabled = true;
+			Animals [PlayerPrefs.GetInt ("AnimalLoaded")].GetComponent<waypoint> ().enabled = true;
 		
 			Animals [PlayerPrefs.GetInt ("AnimalLoaded")].transform.parent = GameObject.Find ("Animals").transform;
 		

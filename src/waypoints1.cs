@@ -32,8 +32,8 @@ public class waypoints1 : MonoBehaviour {
 
 	// Update is called once per frame
 	void LateUpdate () {
-		// Speed is read from PlayerPrefs every frame, which overrides the inspector value.
-		speed = PlayerPrefs.GetFloat ("speed");
+		// Speed is read from PlayerPrefs every frame, with the truck's own speed where none is stored.
+		speed = PlayerPrefs.GetFloat ("speed", speed);
 		fwd = transform.TransformDirection (transform.forward);
 		// waypoint1 must stay below the current path's child count, or GetChild throws.
 		temp = target.GetChild(waypoint1).transform;

@@ -24,8 +24,8 @@ public class waypoints3 : MonoBehaviour {
 	
 	// Update is called once per frame
 	void FixedUpdate () {
-		// Speed is shared through PlayerPrefs and reset every physics step.
-		speed = PlayerPrefs.GetFloat ("speed");
+		// Speed is shared through PlayerPrefs, with the truck's own speed where none is stored.
+		speed = PlayerPrefs.GetFloat ("speed", speed);
 		fwd = transform.TransformDirection (transform.forward);
 		// waypoint3 must stay below the path's child count, or GetChild throws.
 		temp = target.GetChild(waypoint3).transform;
