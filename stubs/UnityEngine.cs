@@ -509,8 +509,8 @@ namespace UnityEngine
 			scenes[index].build();
 		}
 
-		/// <summary>Awake, Start, FixedUpdate, OnTriggerStay, Update, coroutines, LateUpdate, then a pending load.</summary>
-		public static void Frame(float step)
+		/// <summary>Awake, Start, FixedUpdate, OnTriggerStay, Update, coroutines, LateUpdate, then a pending load; true where a scene was loaded.</summary>
+		public static bool Frame(float step)
 		{
 			frame++;
 			Time.deltaTime = step * Time.timeScale;
@@ -534,12 +534,11 @@ namespace UnityEngine
 			foreach (var r in routines.ToList())
 				if (frame > r.frame && clock >= r.until - 1e-4) Step(r);
 			Run(scripts, "LateUpdate");
-			if (pending >= 0)
-			{
-				int index = pending;
-				pending = -1;
-				Open(index);
-			}
+			if (pending < 0) return false;
+			int index = pending;
+			pending = -1;
+			Open(index);
+			return true;
 		}
 
 		static void Run(List<MonoBehaviour> scripts, string method)
