@@ -465,7 +465,7 @@ namespace UnityEngine
 		public static int loadedLevel;
 		public static bool quit;
 		static (string name, Action build)[] scenes;
-		static int pending = -1, frame;
+		static int pending = -1;
 		static double clock;
 		static readonly List<(Collider a, Collider b)> contacts = new List<(Collider, Collider)>();
 		static readonly List<Routine> routines = new List<Routine>();
@@ -474,7 +474,6 @@ namespace UnityEngine
 		{
 			public IEnumerator steps;
 			public double until;
-			public int frame;
 		}
 
 		public static string sceneName => scenes[loadedLevel].name;
@@ -512,7 +511,6 @@ namespace UnityEngine
 		/// <summary>Awake, Start, FixedUpdate, OnTriggerStay, Update, coroutines, LateUpdate, then a pending load; true where a scene was loaded.</summary>
 		public static bool Frame(float step)
 		{
-			frame++;
 			Time.deltaTime = step * Time.timeScale;
 			clock += Time.deltaTime;
 			Input.NextFrame();
@@ -532,7 +530,7 @@ namespace UnityEngine
 				if ((a.isTrigger || b.isTrigger) && a.isActiveAndEnabled && b.isActiveAndEnabled) Contact(a, b, "OnTriggerStay");
 			Run(scripts, "Update");
 			foreach (var r in routines.ToList())
-				if (frame > r.frame && clock >= r.until - 1e-4) Step(r);
+				if (clock >= r.until - 1e-4) Step(r);
 			Run(scripts, "LateUpdate");
 			if (pending < 0) return false;
 			int index = pending;
@@ -569,7 +567,6 @@ namespace UnityEngine
 				routines.Remove(r);
 				return;
 			}
-			r.frame = frame;
 			r.until = clock + (r.steps.Current is WaitForSeconds w ? w.seconds : 0);
 		}
 
