@@ -54,15 +54,15 @@ public static partial class Host
 					}
 					else Console.WriteLine("not a slider: " + words[1]);
 				}
-				else Console.WriteLine("say: slide NAME VALUE");
+				else Console.WriteLine("usage: slide NAME VALUE");
 				break;
 			case "wait":
 				if (float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) frames = Math.Max(1, (int)Math.Round(seconds / Step));
-				else Console.WriteLine("say: wait SECONDS");
+				else Console.WriteLine("usage: wait SECONDS");
 				break;
 			case "touch":
 			case "part":
-				if (words.Length != 3) Console.WriteLine($"say: {command} A B");
+				if (words.Length != 3) Console.WriteLine($"usage: {command} A B");
 				else if (Active(words[1]) is GameObject a && Active(words[2]) is GameObject b)
 				{
 					if (command == "touch" ? !Engine.Touch(a, b) : !Engine.Part(a, b)) Console.WriteLine(command == "touch" ? "no collider on one of them" : "they are not touching");
@@ -158,9 +158,9 @@ public static partial class Host
 		return o;
 	}
 
-	static Text Label(string name, GameObject parent = null, bool active = true)
+	static Text Label(string name, bool active = true)
 	{
-		return Obj(name, parent, active).AddComponent<Text>();
+		return Obj(name, null, active).AddComponent<Text>();
 	}
 
 	static GameObject Trigger(this GameObject o)

@@ -92,7 +92,7 @@ namespace UnityEngine
 		/// <summary>Runs the IEnumerator method of that name, private ones too, up to its first yield.</summary>
 		public void StartCoroutine(string methodName)
 		{
-			Engine.StartCoroutine(this, (IEnumerator)GetType().GetMethod(methodName, Engine.Members).Invoke(this, null));
+			Engine.StartCoroutine((IEnumerator)GetType().GetMethod(methodName, Engine.Members).Invoke(this, null));
 		}
 	}
 
@@ -553,7 +553,7 @@ namespace UnityEngine
 			catch (TargetInvocationException e) { Say("error: " + script.GetType().Name + "." + method + ": " + e.InnerException.Message); }
 		}
 
-		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator steps)
+		internal static void StartCoroutine(IEnumerator steps)
 		{
 			var r = new Routine { steps = steps };
 			routines.Add(r);
