@@ -462,7 +462,7 @@ namespace UnityEngine
 
 		/// <summary>The loaded scene's objects.</summary>
 		public static readonly List<GameObject> objects = new List<GameObject>();
-		public static int loadedLevel;
+		public static int loadedLevel { get; private set; }
 		public static bool quit;
 		static (string name, Action build)[] scenes;
 		static int pending = -1;
