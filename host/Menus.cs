@@ -78,8 +78,8 @@ public static partial class Host
 		g.timeTxt = Label("Time");
 		g.crashSound = new AudioClip { name = "crash" };
 		g.RateUsDialogue = Obj("RateUs", active: false);
-		Tap("Yes", g.rateUsRateUsDialogueueYesBtn, g.RateUsDialogue);
-		Tap("No", g.rateUsRateUsDialogueueNoBtn, g.RateUsDialogue);
+		Tap("Yes", g.rateUsDialogueYesBtn, g.RateUsDialogue);
+		Tap("No", g.rateUsDialogueNoBtn, g.RateUsDialogue);
 		Tap("Menu", g.Menu);
 		g.nextButton = Tap("Next", g.Next);
 		Tap("Restart", g.Restart);

@@ -92,7 +92,7 @@ public class GameOver : MonoBehaviour {
 		SceneManager.LoadScene ("GamePlay");
 	}
 //RateUsDialogue BUTTONS FUNCTIONS
-public void rateUsRateUsDialogueueYesBtn() {
+public void rateUsDialogueYesBtn() {
 		
 		// Setting RateUs to 1 stops the prompt from appearing after later wins. The No button
 		// leaves it at 0.
@@ -101,7 +101,7 @@ public void rateUsRateUsDialogueueYesBtn() {
 		RateUsDialogue.SetActive(false);
 		
 	}
-	public void rateUsRateUsDialogueueNoBtn() {
+	public void rateUsDialogueNoBtn() {
 		RateUsDialogue.SetActive(false);
 	}
 
