@@ -19,7 +19,7 @@ public class HudCamera : MonoBehaviour {
 
 
 	bool handBrakePressed;
-	bool hornPressed = true;
+	bool hornReady = true;
 
 	bool rightBtn;
 	bool leftBtn; 
@@ -253,9 +253,9 @@ public class HudCamera : MonoBehaviour {
 
 	public void Horn(){
 	// The horn can sound only once every eight seconds.
-	if (hornPressed) {
+	if (hornReady) {
 			horn.GetComponent<AudioSource> ().Play ();
-			hornPressed = false;
+			hornReady = false;
 			StartCoroutine ("Delay");
 		}
 
@@ -323,7 +323,7 @@ public class HudCamera : MonoBehaviour {
 
 		IEnumerator Delay(){
 			yield return new WaitForSeconds (8);
-			hornPressed =true;
+			hornReady =true;
 		}
 
 
