@@ -24,8 +24,8 @@ public class GameOver : MonoBehaviour {
 
 			Ads.instance.ShowUnityAd();
 
-			earningTxt.text = (0) + string.Empty;
-			timeTxt.text = (0) + "sec";
+			earningTxt.text = "0";
+			timeTxt.text = "0sec";
 
 			Camera.main.GetComponent<AudioSource> ().PlayOneShot (crashSound);
 			timeUp.SetActive (true);
@@ -35,8 +35,8 @@ public class GameOver : MonoBehaviour {
 
 			Ads.instance.ShowUnityAd();
 
-			earningTxt.text = (0) + string.Empty;
-			timeTxt.text = (0) + "sec";
+			earningTxt.text = "0";
+			timeTxt.text = "0sec";
 			
 			Camera.main.GetComponent<AudioSource> ().PlayOneShot (crashSound);
 			
@@ -59,7 +59,7 @@ public class GameOver : MonoBehaviour {
 			
 			levelComplete.SetActive (true);
 			timeTxt.text = PlayerPrefs.GetInt("Time") + "sec";
-			earningTxt.text = (100) + string.Empty;
+			earningTxt.text = "100";
 
 			// Every completion adds 100, including replays of levels already cleared.
 			PlayerPrefs.SetInt("TotalEarning",PlayerPrefs.GetInt("TotalEarning") + 100);
