@@ -39,9 +39,6 @@ public class FollowTarget : MonoBehaviour
 		// Damp the rotation around the y-axis
 		currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
 		
-		// Convert the angle into a rotation
-		Quaternion currentRotation = Quaternion.Euler(0, currentRotationAngle, 0);
-		
 		// Always look at the target
 		transform.Rotate(new Vector3 (0,currentRotationAngle,0));
 		transform.LookAt(target);
